@@ -64,6 +64,15 @@ namespace EZStoredProc
         }
 
 
+        // summary:
+        //		Pattern matching for an e-mail address (name@domain.tld)
+        // parameters:
+        //		- emailString: string to be verified
+        public static bool IsEmailAddress(string emailString)
+        {
+            return System.Text.RegularExpressions.Regex.IsMatch(emailString, @"^[^@\s]+@[^@\s]+\.[^@\s]+$");
+        }
+
         /// <summary>
         /// The space is listed, so spaces are removed too; '-', '_' and letters are kept.
         /// </summary>

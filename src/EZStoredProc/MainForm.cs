@@ -722,8 +722,8 @@ namespace EZStoredProc
 		#region connectButton_Click (object sender, System.EventArgs e)
 		private void connectButton_Click(object sender, System.EventArgs e)
 		{
-			// The placeholder text counts as empty. Note that the Leave handler puts in "Select
-			// SQL Server", which is not caught by this check.
+			// The placeholder text, which the Leave handler puts back into an empty box, counts as
+			// empty.
 			if(selServers.Text == "" || selServers.Text == "Server Name")
 			{
 				MessageBox.Show("Server name cannot be empty.", "Empty server name.", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -870,7 +870,7 @@ namespace EZStoredProc
 		{
 			if(selServers.Text == "")
 			{
-				selServers.Text = "Select SQL Server";
+				selServers.Text = "Server Name";
 			}
 		}
 		#endregion
@@ -973,11 +973,11 @@ namespace EZStoredProc
 							txtGeneratedCode.Text = getEncryptedDecryptedString(stringBuilder.ToString());
 							break;
 						case 2:
-							// Unlike case 1, the database is not set here. It is left as it was by
-							// the last expand or generate. The parent of a procedure node is its
-							// table node.
+							// The parent of a procedure node is its table node, whose parent is
+							// its database node.
 							TreeNode createdTableTreeNode = selectedTreeNode.Parent;
 							StoredProcedureTypes storedProceduresType = getStoredProcedureTypeFromTreeNode(selectedTreeNode);
+							sqlSMOHelper.Database = createdTableTreeNode.Parent.Text;
 							sqlSMOHelper.Table = createdTableTreeNode.Text;
 							ConnectToServer();
 							txtGeneratedCode.Text = getEncryptedDecryptedString(StoredProcedure.Generate(storedProceduresType, sqlSMOHelper.Fields, sqlSMOHelper.Table, cachedObject));

@@ -9,6 +9,10 @@ namespace EZStoredProc
 	/// </summary>
 	public class StoredProcedure
 	{
+		// What each list line and each WHERE condition ends in; the last one is cut off again.
+		private static readonly int listSeparatorLength = ("," + Environment.NewLine).Length;
+		private static readonly int whereSeparatorLength = (" AND" + Environment.NewLine).Length;
+
 		public StoredProcedure()
 		{
 		}
@@ -126,12 +130,11 @@ namespace EZStoredProc
 				}
 			}
 
-			// Every parameter declaration ends in a comma and Environment.NewLine, so removing 3
-			// characters assumes the newline is the two-character Windows sequence; the trailing
-			// comma goes with it.
+			// Every parameter declaration ends in a comma and Environment.NewLine; removing that
+			// separator drops the trailing comma with it.
 			if (sbDeclareStoredProc.Length > 0)
 			{
-				sbStoredProcedure.Append(sbDeclareStoredProc.Remove(sbDeclareStoredProc.Length - 3, 3));
+				sbStoredProcedure.Append(sbDeclareStoredProc.Remove(sbDeclareStoredProc.Length - listSeparatorLength, listSeparatorLength));
 			}
 
 			sbStoredProcedure.Append(Environment.NewLine);
@@ -139,18 +142,18 @@ namespace EZStoredProc
 			sbStoredProcedure.Append(Environment.NewLine);
 			sbStoredProcedure.Append(Environment.NewLine);
 			// The statement builder always holds at least the keyword line, and each column line
-			// ends in ",\r\n", so removing 3 characters strips the last comma. When no column line
-			// was added, such as DELETE or an INSERT with only identity and timestamp columns, the
-			// three removed characters come from the keyword line instead.
-			sbStoredProcedure.Append(sbStoredProc.Remove(sbStoredProc.Length - 3, 3));
+			// ends in a comma and Environment.NewLine, so removing that separator strips the last
+			// comma. When no column line was added, such as DELETE or an INSERT with only identity
+			// and timestamp columns, the removed characters come from the keyword line instead.
+			sbStoredProcedure.Append(sbStoredProc.Remove(sbStoredProc.Length - listSeparatorLength, listSeparatorLength));
 
 			if (storedProcedureTypes == StoredProcedureTypes.INSERT)
 			{
 				sbStoredProcedure.Append(")");
 				sbStoredProcedure.Append(Environment.NewLine);
-				// The VALUES list follows the same ",\r\n" rule, so its last comma is dropped
-				// before the closing parenthesis.
-				sbStoredProcedure.Append(sbStoredProcValues.Remove(sbStoredProcValues.Length - 3, 3));
+				// The VALUES list follows the same rule, so its last comma is dropped before the
+				// closing parenthesis.
+				sbStoredProcedure.Append(sbStoredProcValues.Remove(sbStoredProcValues.Length - listSeparatorLength, listSeparatorLength));
 				sbStoredProcedure.Append(")");
 				sbStoredProcedure.Append(Environment.NewLine);
 
@@ -592,9 +595,9 @@ namespace EZStoredProc
 							sbWhere.Append(getFieldForWhereClause(colCurrent.Name, cachedObject.AddSquareBracketsToField));
 						}
 					}
-					// Each condition ends in " AND" plus a two-character newline, so 6 characters
-					// are removed from the last condition.
-					sbWhere.Remove(sbWhere.Length - 6, 6);
+					// Each condition ends in " AND" and Environment.NewLine, which are removed from
+					// the last condition.
+					sbWhere.Remove(sbWhere.Length - whereSeparatorLength, whereSeparatorLength);
 				}
 				else  if (primaryKeyFound == false && identityFieldFound)
 				{
@@ -605,7 +608,7 @@ namespace EZStoredProc
 							sbWhere.Append(getFieldForWhereClause(colCurrent.Name, cachedObject.AddSquareBracketsToField));
 						}
 					}
-					sbWhere.Remove(sbWhere.Length - 6, 6);
+					sbWhere.Remove(sbWhere.Length - whereSeparatorLength, whereSeparatorLength);
 				}
 				else if (primaryKeyFound && identityFieldFound)
 				{
@@ -624,9 +627,9 @@ namespace EZStoredProc
 							sbWhere.Append(getFieldForWhereClause(colCurrent.Name, cachedObject.AddSquareBracketsToField));
 						}
 					}
-					// If neither option selects a column, the WHERE line itself loses its last 6
+					// If neither option selects a column, the WHERE line itself loses its last
 					// characters and no condition follows it.
-					sbWhere.Remove(sbWhere.Length - 6, 6);
+					sbWhere.Remove(sbWhere.Length - whereSeparatorLength, whereSeparatorLength);
 				}
 			}
 

@@ -6,6 +6,7 @@ namespace SharedComponents
 	using System.Windows.Forms;
 	using System.Diagnostics;
 	using System.Net;
+	using EZStoredProc;
 	using SharedComponents.CaldarixServices;
 	using SharedComponents.SharedObjects;
 
