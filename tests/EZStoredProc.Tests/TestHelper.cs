@@ -17,6 +17,7 @@ namespace EZStoredProc.Tests
 	static class TestHelper
 	{
 		public static readonly string Root = Path.Combine(Path.GetTempPath(), "ezstoredproc-tests-" + Guid.NewGuid().ToString("N"));
+		public static readonly string Server = "LOCAL";
 		private const BindingFlags Members = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
 		static TestHelper()
@@ -24,9 +25,15 @@ namespace EZStoredProc.Tests
 			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Root, "registry"));
 			Environment.SetEnvironmentVariable("SQLSERVER_STANDIN_DATA", Path.Combine(Root, "data"));
 			Registry.LocalMachine.CreateSubKey(RegHelper.SoftwareSubKey).Close();
-			MakeDatabase("LOCAL", "shop",
+			MakeDatabase(Server, "shop",
 				"CREATE TABLE Customers ([Id] int IDENTITY(1,1) PRIMARY KEY, [Name] nvarchar(50), Price decimal(18,2), Stamp timestamp)");
-			MakeDatabase("LOCAL", "hr", "CREATE TABLE Staff (Code char(5) PRIMARY KEY, [Full Name] nvarchar(40))");
+			MakeDatabase(Server, "hr", "CREATE TABLE Staff (Code char(5) PRIMARY KEY, [Full Name] nvarchar(40))");
+			MakeDatabase(Server, "rules",
+				"CREATE TABLE PkOnly (Code nchar(10) PRIMARY KEY, Name nvarchar(50), Data [varbinary(max)])\nGO\n" +
+				"CREATE TABLE IdOnly (Id int IDENTITY(1,1), Name varchar(20), Stamp timestamp)\nGO\n" +
+				"CREATE TABLE Both (Id int IDENTITY(1,1), Code char(5), Price decimal(10,4), PRIMARY KEY (Code))\nGO\n" +
+				"CREATE TABLE Neither (Name nvarchar(10), Qty int)\nGO\n" +
+				"CREATE TABLE [sales.Orders] (OrderId int PRIMARY KEY, Total money)");
 		}
 
 		/// <summary>
@@ -105,6 +112,24 @@ namespace EZStoredProc.Tests
 				timer.Dispose();
 			}
 			return seen;
+		}
+
+		/// <summary>
+		/// Fills the login controls and presses Connect; returns the messages shown.
+		/// </summary>
+		public static List<string> Connect(MainForm mainForm, string server, bool sqlServerLogin = false, string user = "", string password = "")
+		{
+			Get<ComboBox>(mainForm, "selServers").Text = server;
+			Get<RadioButton>(mainForm, "sqlServerLoginRadioButton").Checked = sqlServerLogin;
+			Get<RadioButton>(mainForm, "windowsLoginRadioButton").Checked = !sqlServerLogin;
+			Get<TextBox>(mainForm, "txtUser").Text = user;
+			Get<TextBox>(mainForm, "txtPassword").Text = password;
+			return Answering(() => Call(mainForm, "connectButton_Click", mainForm, EventArgs.Empty));
+		}
+
+		public static TreeNode Node(TreeNodeCollection nodes, string text)
+		{
+			return nodes.Cast<TreeNode>().Single(node => node.Text == text);
 		}
 
 		/// <summary>
