@@ -17,16 +17,18 @@ namespace LicenseServer
 
 		static void Main()
 		{
-			string url = new SharedComponents.CaldarixServices.CaldarixServices().Url;
-			Start(url);
-			Console.WriteLine("Licence-server stand-in (always refuses) listening at " + url);
+			Start();
+			Console.WriteLine("Licence-server stand-in (always refuses) listening at " + new SharedComponents.CaldarixServices.CaldarixServices().Url);
 			Thread.Sleep(Timeout.Infinite);
 		}
 
-		public static HttpListener Start(string url)
+		/// <summary>
+		/// Listens at the licence web service's address from the config file.
+		/// </summary>
+		public static HttpListener Start()
 		{
 			HttpListener listener = new HttpListener();
-			listener.Prefixes.Add(new Uri(url).GetLeftPart(UriPartial.Authority) + "/");
+			listener.Prefixes.Add(new Uri(new SharedComponents.CaldarixServices.CaldarixServices().Url).GetLeftPart(UriPartial.Authority) + "/");
 			listener.Start();
 			listener.BeginGetContext(answer, listener);
 			return listener;

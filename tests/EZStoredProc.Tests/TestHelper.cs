@@ -22,6 +22,12 @@ namespace EZStoredProc.Tests
 
 		static TestHelper()
 		{
+			// The test host is the entry program here, so the licence web service's address is
+			// taken from the program's own config file.
+			System.Configuration.ApplicationSettingsBase settings = (System.Configuration.ApplicationSettingsBase)
+				Type.GetType("SharedComponents.Properties.Settings, SharedComponents").GetProperty("Default").GetValue(null);
+			settings["SharedComponents_CaldarixServices_CaldarixServices"] =
+				XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EZStoredProc.exe.config")).Descendants("value").Single().Value;
 			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Root, "registry"));
 			Environment.SetEnvironmentVariable("SQLSERVER_STANDIN_DATA", Path.Combine(Root, "data"));
 			Registry.LocalMachine.CreateSubKey(RegHelper.SoftwareSubKey).Close();
