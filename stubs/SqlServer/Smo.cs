@@ -94,7 +94,7 @@ namespace Microsoft.SqlServer.Management.Smo
         public string Name { get; private set; }
 
         /// <summary>The file's own tables (SQLite's internal ones left out), sorted by name.</summary>
-        public TableCollection Tables
+        public IEnumerable<Table> Tables
         {
             get
             {
@@ -113,28 +113,8 @@ namespace Microsoft.SqlServer.Management.Smo
                             tables.Add(new Table(reader.GetString(0), file));
                     }
                 }
-                return new TableCollection(tables);
+                return tables;
             }
-        }
-    }
-
-    public class TableCollection : IEnumerable<Table>
-    {
-        private readonly List<Table> tables;
-
-        internal TableCollection(List<Table> tables)
-        {
-            this.tables = tables;
-        }
-
-        public IEnumerator<Table> GetEnumerator()
-        {
-            return tables.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
         }
     }
 
@@ -228,16 +208,12 @@ namespace Microsoft.SqlServer.Management.Smo
 
     public class DataType
     {
-        // Base type name (plain or [bracketed]), then optional "(a)" or "(a,b)", then the rest
-        // (where IDENTITY may stand).
+        // Type name, then optional "(a)" or "(a,b)", then the rest (where IDENTITY may stand).
         private static readonly Regex Declared = new Regex(
-            @"^\s*(?:\[(?<base>[^\]]+)\]|(?<base>[A-Za-z_][A-Za-z0-9_]*))" +
-            @"\s*(?:\(\s*(?<a>[^,()]*?)\s*(?:,\s*(?<b>[^,()]*?)\s*)?\))?(?<rest>.*)$",
+            @"^\s*(?<base>[A-Za-z]+)\s*(?:\(\s*(?<a>\w*)\s*(?:,\s*(?<b>\d*)\s*)?\))?(?<rest>.*)$",
             RegexOptions.Singleline);
 
         private static readonly Regex IdentityWord = new Regex(@"\bIDENTITY\b", RegexOptions.IgnoreCase);
-
-        private static readonly Dictionary<string, SqlDataType> TypeNames = BuildTypeNames();
 
         private DataType(SqlDataType sqlDataType, int maximumLength, int numericPrecision, int numericScale)
         {
@@ -259,110 +235,25 @@ namespace Microsoft.SqlServer.Management.Smo
         /// <summary>Reads a T-SQL type as SQLite keeps it declared, e.g. "nvarchar(50)".</summary>
         internal static DataType Parse(string declared, string table, string column, out bool identity)
         {
-            declared = declared ?? string.Empty;
-            Match m = Declared.Match(RestoreBracketedType(declared));
+            Match m = Declared.Match(declared);
             SqlDataType type;
-            if (!m.Success || !TypeNames.TryGetValue(m.Groups["base"].Value.Trim(), out type))
+            if (!m.Success || !Enum.TryParse(m.Groups["base"].Value, true, out type))
                 throw new NotSupportedException(
                     "Column '" + column + "' of table '" + table + "' has type '" + declared +
                     "', which is not a known SQL Server type.");
 
             identity = IdentityWord.IsMatch(m.Groups["rest"].Value);
-            bool hasA = m.Groups["a"].Success && m.Groups["a"].Value.Length > 0;
-            bool hasB = m.Groups["b"].Success && m.Groups["b"].Value.Length > 0;
-            string a = m.Groups["a"].Value;
-
-            int maximumLength = 0, precision = 0, scale = 0;
-            switch (type)
-            {
-                case SqlDataType.Char:
-                case SqlDataType.NChar:
-                case SqlDataType.VarChar:
-                case SqlDataType.NVarChar:
-                case SqlDataType.Binary:
-                case SqlDataType.VarBinary:
-                    if (hasB)
-                        throw BadSize(declared, table, column);
-                    if (!hasA)
-                        maximumLength = 1; // T-SQL's length when none is declared
-                    else if (string.Equals(a, "max", StringComparison.OrdinalIgnoreCase))
-                        maximumLength = 0;
-                    else
-                        maximumLength = Number(a, declared, table, column);
-                    break;
-                case SqlDataType.Decimal:
-                case SqlDataType.Numeric:
-                    precision = hasA ? Number(a, declared, table, column) : 18; // T-SQL's defaults
-                    scale = hasB ? Number(m.Groups["b"].Value, declared, table, column) : 0;
-                    break;
-                case SqlDataType.Float:
-                    if (hasB)
-                        throw BadSize(declared, table, column);
-                    precision = hasA ? Number(a, declared, table, column) : 53;
-                    break;
-                case SqlDataType.Time:
-                case SqlDataType.DateTime2:
-                case SqlDataType.DateTimeOffset:
-                    if (hasB)
-                        throw BadSize(declared, table, column);
-                    scale = hasA ? Number(a, declared, table, column) : 7;
-                    break;
-                default:
-                    if (hasA || hasB)
-                        throw BadSize(declared, table, column);
-                    break;
-            }
-            return new DataType(type, maximumLength, precision, scale);
+            int first = Number(m.Groups["a"].Value), second = Number(m.Groups["b"].Value);
+            bool numeric = type == SqlDataType.Decimal || type == SqlDataType.Numeric;
+            return new DataType(type, numeric ? 0 : first, numeric ? first : 0, numeric ? second : 0);
         }
 
-        /// <summary>
-        /// SQLite keeps a type that starts with a [bracketed] name, e.g. "[int] IDENTITY(1,1)",
-        /// with its first and last characters cut off ("int] IDENTITY(1,1"). Put them back.
-        /// </summary>
-        private static string RestoreBracketedType(string declared)
-        {
-            string text = declared.Trim();
-            int close = text.IndexOf(']');
-            if (close <= 0 || text.StartsWith("[", StringComparison.Ordinal) ||
-                text.IndexOfAny(new[] { '(', ' ', '\t' }, 0, close) >= 0)
-                return declared;
-            int open = 0, shut = 0;
-            foreach (char ch in text)
-            {
-                if (ch == '(') open++;
-                else if (ch == ')') shut++;
-            }
-            string lost = open > shut ? ")"
-                : text.EndsWith("IDENTIT", StringComparison.OrdinalIgnoreCase) ? "Y"
-                : string.Empty;
-            return "[" + text + lost;
-        }
-
-        private static int Number(string text, string declared, string table, string column)
+        // An empty size or (max) reads as 0.
+        private static int Number(string text)
         {
             int value;
-            if (!int.TryParse(text, NumberStyles.None, CultureInfo.InvariantCulture, out value))
-                throw BadSize(declared, table, column);
+            int.TryParse(text, NumberStyles.None, CultureInfo.InvariantCulture, out value);
             return value;
-        }
-
-        private static Exception BadSize(string declared, string table, string column)
-        {
-            return new NotSupportedException(
-                "Column '" + column + "' of table '" + table + "' has type '" + declared +
-                "', whose size is not valid for that type.");
-        }
-
-        private static Dictionary<string, SqlDataType> BuildTypeNames()
-        {
-            var names = new Dictionary<string, SqlDataType>(StringComparer.OrdinalIgnoreCase);
-            foreach (SqlDataType value in Enum.GetValues(typeof(SqlDataType)))
-                names[value.ToString()] = value;
-            // T-SQL's other spellings of the same types.
-            names["integer"] = SqlDataType.Int;
-            names["dec"] = SqlDataType.Decimal;
-            names["rowversion"] = SqlDataType.Timestamp;
-            return names;
         }
     }
 
