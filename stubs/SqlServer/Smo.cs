@@ -45,10 +45,12 @@ namespace Microsoft.SqlServer.Management.Smo
 
     public class DatabaseCollection : IEnumerable<Database>
     {
+        private readonly string serverFolder;
         private readonly List<Database> databases = new List<Database>();
 
         internal DatabaseCollection(string serverFolder)
         {
+            this.serverFolder = serverFolder;
             foreach (string name in StandInStore.DatabaseNames(serverFolder))
                 databases.Add(new Database(name, System.IO.Path.Combine(serverFolder, name + StandInStore.DatabaseExtension)));
         }
@@ -58,15 +60,8 @@ namespace Microsoft.SqlServer.Management.Smo
         {
             get
             {
-                if (name == null)
-                    return null;
-                foreach (Database db in databases)
-                    if (string.Equals(db.Name, name, StringComparison.Ordinal))
-                        return db;
-                foreach (Database db in databases)
-                    if (string.Equals(db.Name, name, StringComparison.OrdinalIgnoreCase))
-                        return db;
-                return null;
+                string file = StandInStore.DatabaseFile(serverFolder, name);
+                return file == null ? null : new Database(System.IO.Path.GetFileNameWithoutExtension(file), file);
             }
         }
 
