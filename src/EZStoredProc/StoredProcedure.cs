@@ -537,24 +537,27 @@ namespace EZStoredProc
 			StringBuilder sbParams = new StringBuilder();
 	 
 			// The SqlDataType enum name is written as the SQL type name, so it must match T-SQL
-			// spelling.
-			sbParams.AppendFormat("\t{0} {1}", variableFieldName, colCurrent.DataType.SqlDataType.ToString());
+			// spelling. The (max) types drop their "Max" ending, e.g. NVarCharMax is written as
+			// NVarChar(MAX).
+			bool isMaxType = colCurrent.DataType.SqlDataType == SqlDataType.NVarCharMax ||
+				colCurrent.DataType.SqlDataType == SqlDataType.VarCharMax || colCurrent.DataType.SqlDataType == SqlDataType.VarBinaryMax;
+			sbParams.AppendFormat("\t{0} {1}", variableFieldName, isMaxType ? colCurrent.DataType.SqlDataType.ToString().Replace("Max", "") : colCurrent.DataType.SqlDataType.ToString());
 
 			if (colCurrent.DataType.SqlDataType == SqlDataType.Char || colCurrent.DataType.SqlDataType == SqlDataType.NChar ||
 				colCurrent.DataType.SqlDataType == SqlDataType.NVarChar || colCurrent.DataType.SqlDataType == SqlDataType.VarChar ||
-				colCurrent.DataType.SqlDataType == SqlDataType.Binary || colCurrent.DataType.SqlDataType == SqlDataType.VarBinary)
+				colCurrent.DataType.SqlDataType == SqlDataType.Binary || colCurrent.DataType.SqlDataType == SqlDataType.VarBinary || isMaxType)
 			{
 				int iLength = colCurrent.DataType.MaximumLength;
 				string sLength = iLength.ToString();
-				// MaximumLength 0 is written as MAX. For example an nvarchar of length 50 gives
-				// "(50)", and length 0 gives "(MAX)".
-				if (sLength == "0")
+				// MaximumLength 0 and the (max) types are written as MAX. For example an nvarchar
+				// of length 50 gives "(50)", and length 0 gives "(MAX)".
+				if (sLength == "0" || isMaxType)
 				{
 					sLength = "MAX";
 				}
 				sbParams.Append("(" + sLength + ")");
 			}
-			else if (colCurrent.DataType.SqlDataType == SqlDataType.Decimal)
+			else if (colCurrent.DataType.SqlDataType == SqlDataType.Decimal || colCurrent.DataType.SqlDataType == SqlDataType.Numeric)
 			{
 				// For example precision 18 and scale 2 gives "(18,2)".
 				sbParams.AppendFormat("({0},{1})", colCurrent.DataType.NumericPrecision, colCurrent.DataType.NumericScale);

@@ -237,6 +237,11 @@ namespace Microsoft.SqlServer.Management.Smo
                     "Column '" + column + "' of table '" + table + "' has type '" + declared +
                     "', which is not a known SQL Server type.");
 
+            // As in SMO, a (max) size gives the type's own Max kind, e.g. nvarchar(max) is NVarCharMax.
+            SqlDataType maxType;
+            if (m.Groups["a"].Value.Equals("max", StringComparison.OrdinalIgnoreCase) && Enum.TryParse(type + "Max", out maxType))
+                type = maxType;
+
             identity = IdentityWord.IsMatch(m.Groups["rest"].Value);
             int first = Number(m.Groups["a"].Value), second = Number(m.Groups["b"].Value);
             bool numeric = type == SqlDataType.Decimal || type == SqlDataType.Numeric;
@@ -272,6 +277,7 @@ namespace Microsoft.SqlServer.Management.Smo
         NText,
         Numeric,
         NVarChar,
+        NVarCharMax,
         Real,
         SmallDateTime,
         SmallInt,
@@ -282,7 +288,9 @@ namespace Microsoft.SqlServer.Management.Smo
         TinyInt,
         UniqueIdentifier,
         VarBinary,
+        VarBinaryMax,
         VarChar,
+        VarCharMax,
         Xml
     }
 }

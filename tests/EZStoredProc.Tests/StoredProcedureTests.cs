@@ -107,6 +107,7 @@ namespace EZStoredProc.Tests
 				generate(StoredProcedureTypes.INSERT, "PkOnly", defaults()));
 			Assert.Contains("\t@Id Int = Null,\n\t@Code Char(5) = Null,\n\t@Price Decimal(10,4) = Null\nAS",
 				generate(StoredProcedureTypes.UPDATE, "Both", defaults()));
+			Assert.Contains("\t@Name NVarChar(10) = Null,\n\t@Qty Numeric(9,3) = Null\nAS", generate(StoredProcedureTypes.INSERT, "Neither", defaults()));
 			Assert.DoesNotContain("= Null", generate(StoredProcedureTypes.DELETE, "PkOnly", defaults()));
 
 			CachedObject options = defaults();

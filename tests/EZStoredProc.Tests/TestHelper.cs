@@ -38,7 +38,7 @@ namespace EZStoredProc.Tests
 				"CREATE TABLE PkOnly (Code nchar(10) PRIMARY KEY, Name nvarchar(50), Data [varbinary(max)])\nGO\n" +
 				"CREATE TABLE IdOnly (Id int IDENTITY(1,1), Name varchar(20), Stamp timestamp)\nGO\n" +
 				"CREATE TABLE Both (Id int IDENTITY(1,1), Code char(5), Price decimal(10,4), PRIMARY KEY (Code))\nGO\n" +
-				"CREATE TABLE Neither (Name nvarchar(10), Qty int)\nGO\n" +
+				"CREATE TABLE Neither (Name nvarchar(10), Qty numeric(9,3))\nGO\n" +
 				"CREATE TABLE [sales.Orders] (OrderId int PRIMARY KEY, Total money)");
 		}
 
