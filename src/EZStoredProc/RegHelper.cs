@@ -39,20 +39,25 @@ namespace EZStoredProc
 
 		public static string GetRegistryValue(string softwareString)
 		{
-			// OpenSubKey returns null when the key is absent, and rk is used without a check. A
-			// value that is missing under an existing key reads back as "".
-			RegistryKey rk = Registry.LocalMachine.OpenSubKey(SoftwareSubKey);
-			string sServer = (string)rk.GetValue(softwareString, "");
-			return sServer;
+			// OpenSubKey returns null when the key is absent; then, as for a value that is missing
+			// under an existing key, the value reads back as "". The key is closed after reading.
+			using (RegistryKey rk = Registry.LocalMachine.OpenSubKey(SoftwareSubKey))
+			{
+				string sServer = rk == null ? "" : (string)rk.GetValue(softwareString, "");
+				return sServer;
+			}
 		}
 
 		public static void SetRegistryValue(string softwareString, string softwareStringValue)
 		{
 			// Writing opens the key for write access under HKEY_LOCAL_MACHINE, which normally
 			// needs administrator rights. Every value is stored as a string, so callers turn flags
-			// into text themselves.
-			RegistryKey rk = Registry.LocalMachine.OpenSubKey(SoftwareSubKey, true);
-			rk.SetValue(softwareString, softwareStringValue);
+			// into text themselves. The key is created when it does not exist yet, and closed
+			// after writing.
+			using (RegistryKey rk = Registry.LocalMachine.CreateSubKey(SoftwareSubKey))
+			{
+				rk.SetValue(softwareString, softwareStringValue);
+			}
 		}
 
 	}

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 
 namespace EZStoredProc.Tests
@@ -31,6 +32,9 @@ namespace EZStoredProc.Tests
 				Assert.True(cachedObject.AddDBOToTable);
 				Assert.Equal("sproc_", RegHelper.GetRegistryValue("StoredProcPrefix"));
 
+				// Without the settings key a setting reads as empty, and OK creates the key.
+				Registry.LocalMachine.DeleteSubKeyTree(RegHelper.SoftwareSubKey);
+				Assert.Equal("", RegHelper.GetRegistryValue("StoredProcPrefix"));
 				edit("okButton_Click");
 				Assert.Equal("usp_", cachedObject.StoredProcPrefix);
 				Assert.False(cachedObject.AddDBOToTable);

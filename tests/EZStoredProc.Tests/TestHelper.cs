@@ -48,7 +48,7 @@ namespace EZStoredProc.Tests
 		public static void ResetRegistry()
 		{
 			string defaults = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "registry/LocalMachine/software/caldarix_ezstoredproc/values.xml");
-			RegistryKey key = Registry.LocalMachine.OpenSubKey(RegHelper.SoftwareSubKey, true);
+			RegistryKey key = Registry.LocalMachine.CreateSubKey(RegHelper.SoftwareSubKey);
 			foreach (string name in key.GetValueNames())
 			{
 				key.DeleteValue(name);
