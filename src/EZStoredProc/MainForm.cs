@@ -17,7 +17,7 @@ namespace EZStoredProc
 		private System.Windows.Forms.TextBox txtUser;
 		private System.Windows.Forms.ComboBox selServers;
 		public System.Windows.Forms.ImageList imglstMain;
-		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label sqlServerNameLabel;
 		private System.Windows.Forms.Button connectButton;
 		private System.Windows.Forms.GroupBox serverLoginGroupBox;
 		private System.Windows.Forms.RadioButton sqlServerLoginRadioButton;
@@ -118,7 +118,7 @@ namespace EZStoredProc
             this.sqlServerGroupBox = new System.Windows.Forms.GroupBox();
             this.connectButton = new System.Windows.Forms.Button();
             this.selServers = new System.Windows.Forms.ComboBox();
-            this.label1 = new System.Windows.Forms.Label();
+            this.sqlServerNameLabel = new System.Windows.Forms.Label();
             this.caldarixPictureBox = new System.Windows.Forms.PictureBox();
             this.userNameLabel = new System.Windows.Forms.Label();
             this.txtPassword = new System.Windows.Forms.TextBox();
@@ -193,7 +193,7 @@ namespace EZStoredProc
             // 
             this.sqlServerGroupBox.Controls.Add(this.connectButton);
             this.sqlServerGroupBox.Controls.Add(this.selServers);
-            this.sqlServerGroupBox.Controls.Add(this.label1);
+            this.sqlServerGroupBox.Controls.Add(this.sqlServerNameLabel);
             this.sqlServerGroupBox.Location = new System.Drawing.Point(8, 8);
             this.sqlServerGroupBox.Name = "sqlServerGroupBox";
             this.sqlServerGroupBox.Size = new System.Drawing.Size(520, 48);
@@ -218,13 +218,13 @@ namespace EZStoredProc
             this.selServers.Text = "Server Name";
             this.selServers.Leave += new System.EventHandler(this.selServers_Leave);
             // 
-            // label1
+            // sqlServerNameLabel
             // 
-            this.label1.Location = new System.Drawing.Point(8, 21);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(104, 16);
-            this.label1.TabIndex = 0;
-            this.label1.Text = "SQL Server Name:";
+            this.sqlServerNameLabel.Location = new System.Drawing.Point(8, 21);
+            this.sqlServerNameLabel.Name = "sqlServerNameLabel";
+            this.sqlServerNameLabel.Size = new System.Drawing.Size(104, 16);
+            this.sqlServerNameLabel.TabIndex = 0;
+            this.sqlServerNameLabel.Text = "SQL Server Name:";
             // 
             // caldarixPictureBox
             // 
@@ -744,16 +744,16 @@ namespace EZStoredProc
 					{
 						ConnectToServer();
 
-						Array tables = sqlSMOHelper.Databases;
+						Array databases = sqlSMOHelper.Databases;
 
-						for(int index = 0; index < tables.Length; index++)
+						for(int index = 0; index < databases.Length; index++)
 						{
-							TreeNode tableTreeNode = new TreeNode(tables.GetValue(index).ToString(), 0, 0);
+							TreeNode databaseTreeNode = new TreeNode(databases.GetValue(index).ToString(), 0, 0);
 							// The empty child makes the database node expandable. The BeforeExpand
 							// handler clears it and loads the real tables when the node is first
 							// opened.
-							tableTreeNode.Nodes.Add("");
-							tvwServerExplorer.Nodes.Add(tableTreeNode);
+							databaseTreeNode.Nodes.Add("");
+							tvwServerExplorer.Nodes.Add(databaseTreeNode);
 						}
 
 						// Settings are saved only after the connection and database listing
@@ -963,8 +963,8 @@ namespace EZStoredProc
 						case 1:
 							// A table node's parent is its database node. Both names are set
 							// before connecting, so the helper reads the right table.
-							TreeNode createdDatabaseTreeNode = selectedTreeNode.Parent;
-							sqlSMOHelper.Database = createdDatabaseTreeNode.Text;
+							TreeNode databaseTreeNode = selectedTreeNode.Parent;
+							sqlSMOHelper.Database = databaseTreeNode.Text;
 							sqlSMOHelper.Table = selectedTreeNode.Text;
 
 							ConnectToServer();
@@ -975,10 +975,10 @@ namespace EZStoredProc
 						case 2:
 							// The parent of a procedure node is its table node, whose parent is
 							// its database node.
-							TreeNode createdTableTreeNode = selectedTreeNode.Parent;
+							TreeNode tableTreeNode = selectedTreeNode.Parent;
 							StoredProcedureTypes storedProceduresType = getStoredProcedureTypeFromTreeNode(selectedTreeNode);
-							sqlSMOHelper.Database = createdTableTreeNode.Parent.Text;
-							sqlSMOHelper.Table = createdTableTreeNode.Text;
+							sqlSMOHelper.Database = tableTreeNode.Parent.Text;
+							sqlSMOHelper.Table = tableTreeNode.Text;
 							ConnectToServer();
 							txtGeneratedCode.Text = getEncryptedDecryptedString(StoredProcedure.Generate(storedProceduresType, sqlSMOHelper.Fields, sqlSMOHelper.Table, cachedObject));
 							break;
