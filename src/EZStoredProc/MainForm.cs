@@ -604,8 +604,7 @@ namespace EZStoredProc
 
 			if(cachedObject.SQLServerPassword != "")
 			{
-				char passwordCharacter = '*';
-				txtPassword.PasswordChar = passwordCharacter;
+				txtPassword.PasswordChar = '*';
 				txtPassword.Text = cachedObject.SQLServerPassword;
 			}
 		}
@@ -780,10 +779,10 @@ namespace EZStoredProc
 			if(isWindowsLogin)
 			{
 				cachedObject.LoginMethod = LoginMethodEnum.WindowsLogin;
-				// 2 is stored for Windows login and 1 for SQL Server login. These numbers are read
-				// back by the int cast in populateCachedObjectFromRegistry. With Windows login,
-				// the user name and password stored earlier are kept as they are.
-				RegHelper.SetRegistryValue("LoginMethod", "2");
+				// The login method is stored as its number, which the int cast in
+				// populateCachedObjectFromRegistry reads back. With Windows login, the user name
+				// and password stored earlier are kept as they are.
+				RegHelper.SetRegistryValue("LoginMethod", ((int)LoginMethodEnum.WindowsLogin).ToString());
 			}
 			else
 			{
@@ -792,7 +791,7 @@ namespace EZStoredProc
 				cachedObject.SQLServerUserName = txtUser.Text;
 				cachedObject.SQLServerPassword = txtPassword.Text;
 
-				RegHelper.SetRegistryValue("LoginMethod", "1");
+				RegHelper.SetRegistryValue("LoginMethod", ((int)LoginMethodEnum.SQLServerLogin).ToString());
 				RegHelper.SetRegistryValue("SQLServerUserName", txtUser.Text);
 				// The password is stored encrypted with the same second argument, 1, that is used
 				// when it is decrypted on load.

@@ -44,7 +44,6 @@ namespace EZStoredProc
 			string sFormattedStoredProcedureName = getFormattedStoredProcedureName(cachedObject.AddDBOToStoredProc, cachedObject.AddSquareBracketsToStorecProc, cachedObject.StoredProcPrefix, sTableNameWithoutOwner, sOwner, sSuffix);
 
 			string sOwnerString = getOwnerString(cachedObject.AddDBOToTable, cachedObject.AddSquareBracketsToTable, sTableNameWithoutOwner, sOwner);
-			string sdboString = getdboString(cachedObject.AddDBOToStoredProc, cachedObject.AddSquareBracketsToStorecProc);
 
 			sbStoredProcedure.Append(getDropStoredProcedureStatement(sFormattedStoredProcedureName));
 			sbStoredProcedure.AppendFormat("CREATE PROCEDURE {0}", sFormattedStoredProcedureName);
