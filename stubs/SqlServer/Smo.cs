@@ -46,13 +46,10 @@ namespace Microsoft.SqlServer.Management.Smo
     public class DatabaseCollection : IEnumerable<Database>
     {
         private readonly string serverFolder;
-        private readonly List<Database> databases = new List<Database>();
 
         internal DatabaseCollection(string serverFolder)
         {
             this.serverFolder = serverFolder;
-            foreach (string name in StandInStore.DatabaseNames(serverFolder))
-                databases.Add(new Database(name, System.IO.Path.Combine(serverFolder, name + StandInStore.DatabaseExtension)));
         }
 
         /// <summary>The database of that name (case ignored), or null if there is none.</summary>
@@ -65,9 +62,11 @@ namespace Microsoft.SqlServer.Management.Smo
             }
         }
 
+        /// <summary>The server folder's databases, listed when enumerated.</summary>
         public IEnumerator<Database> GetEnumerator()
         {
-            return databases.GetEnumerator();
+            foreach (string name in StandInStore.DatabaseNames(serverFolder))
+                yield return new Database(name, System.IO.Path.Combine(serverFolder, name + StandInStore.DatabaseExtension));
         }
 
         IEnumerator IEnumerable.GetEnumerator()
